@@ -5,6 +5,15 @@ namespace APlayerLib
     using System.Runtime.InteropServices;
 
     /// <summary>
+    /// The coclass interface. It carries IPlayer's Guid, as the default interface, and names
+    /// PlayerClass as its CoClass, so new Player() creates a PlayerClass.
+    /// </summary>
+    [ComImport, Guid("90E22B88-29FD-4AA5-B78A-AB0C56F9E1D3"), CoClass(typeof(PlayerClass))]
+    public interface Player : IPlayer, _IPlayerEvents_Event
+    {
+    }
+
+    /// <summary>
     /// Imports the native player class by its class GUID, so creating it creates the COM object.
     /// The ComSourceInterfaces value is a list of names separated by null characters and ended by a
     /// double null. The extern InternalCall members have no managed body; the runtime forwards each
@@ -208,6 +217,38 @@ namespace APlayerLib
         extern int IPlayer2.GetVideoHeight();
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         extern void IPlayer2.SnapshotBitmap([MarshalAs(UnmanagedType.BStr), In] string strFileName);
+        /// <summary>
+        /// The events of _IPlayerEvents_Event have no managed body either; a runtime with COM event
+        /// support joins them to the provider named on that interface.
+        /// </summary>
+        [method: MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+        public virtual extern event _IPlayerEvents_OnMessageEventHandler OnMessage;
+        [method: MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+        public virtual extern event _IPlayerEvents_OnOpenSuccessEventHandler OnOpenSuccess;
+        [method: MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+        public virtual extern event _IPlayerEvents_OnOpenFailedEventHandler OnOpenFailed;
+        [method: MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+        public virtual extern event _IPlayerEvents_OnBufferEventHandler OnBuffer;
+        [method: MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+        public virtual extern event _IPlayerEvents_OnPlayingEventHandler OnPlaying;
+        [method: MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+        public virtual extern event _IPlayerEvents_OnPlayCompleteEventHandler OnPlayComplete;
+        [method: MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+        public virtual extern event _IPlayerEvents_OnPlayFailedEventHandler OnPlayFailed;
+        [method: MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+        public virtual extern event _IPlayerEvents_OnNeedLicenseEventHandler OnNeedLicense;
+        [method: MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+        public virtual extern event _IPlayerEvents_OnDownloadCodecsEventHandler OnDownloadCodecs;
+        [method: MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+        public virtual extern event _IPlayerEvents_OnDvdEventEventHandler OnDvdEvent;
+        [method: MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+        public virtual extern event _IPlayerEvents_OnVideoSizeChangedEventHandler OnVideoSizeChanged;
+        [method: MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+        public virtual extern event _IPlayerEvents_OnStateChangedEventHandler OnStateChanged;
+        [method: MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+        public virtual extern event _IPlayerEvents_OnAskOpenChainEventHandler OnAskOpenChain;
+        [method: MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+        public virtual extern event _IPlayerEvents_OnSeekCompletedEventHandler OnSeekCompleted;
     }
 
     /// <summary>
@@ -257,6 +298,30 @@ namespace APlayerLib
         void OnAskOpenChain(int nPlayerId, int nErrorCode);
         [DispId(14)]
         void OnSeekCompleted(int nPlayerId, int nPosition);
+    }
+
+    /// <summary>
+    /// The managed side of _IPlayerEvents: one event per method, in DispId order. ComEventInterface
+    /// names the provider type that a runtime creates, with the player as its container, when a
+    /// handler is first added.
+    /// </summary>
+    [ComEventInterface(typeof(_IPlayerEvents), typeof(_IPlayerEvents_EventProvider)), TypeLibType(TypeLibTypeFlags.FHidden), ComVisible(false)]
+    public interface _IPlayerEvents_Event
+    {
+        event _IPlayerEvents_OnMessageEventHandler OnMessage;
+        event _IPlayerEvents_OnOpenSuccessEventHandler OnOpenSuccess;
+        event _IPlayerEvents_OnOpenFailedEventHandler OnOpenFailed;
+        event _IPlayerEvents_OnBufferEventHandler OnBuffer;
+        event _IPlayerEvents_OnPlayingEventHandler OnPlaying;
+        event _IPlayerEvents_OnPlayCompleteEventHandler OnPlayComplete;
+        event _IPlayerEvents_OnPlayFailedEventHandler OnPlayFailed;
+        event _IPlayerEvents_OnNeedLicenseEventHandler OnNeedLicense;
+        event _IPlayerEvents_OnDownloadCodecsEventHandler OnDownloadCodecs;
+        event _IPlayerEvents_OnDvdEventEventHandler OnDvdEvent;
+        event _IPlayerEvents_OnVideoSizeChangedEventHandler OnVideoSizeChanged;
+        event _IPlayerEvents_OnStateChangedEventHandler OnStateChanged;
+        event _IPlayerEvents_OnAskOpenChainEventHandler OnAskOpenChain;
+        event _IPlayerEvents_OnSeekCompletedEventHandler OnSeekCompleted;
     }
 
     /// <summary>
