@@ -120,6 +120,8 @@ static void set_state(Player *p, int32_t state)
 }
 
 /* IUnknown of the player, shared by its parts */
+static uint32_t AddRef(Player *p) { return ++p->refs; }
+
 static HRESULT QueryInterface(Player *p, const GUID *iid, void **out)
 {
     if (!out)
@@ -133,11 +135,9 @@ static HRESULT QueryInterface(Player *p, const GUID *iid, void **out)
         *out = NULL;
         return E_NOINTERFACE;
     }
-    p->refs++;
+    AddRef(p);
     return S_OK;
 }
-
-static uint32_t AddRef(Player *p) { return ++p->refs; }
 
 static uint32_t Release(Player *p)
 {
@@ -367,7 +367,6 @@ static HRESULT ContainerQueryInterface(void *self, const GUID *iid, void **out) 
 static uint32_t ContainerAddRef(void *self) { return AddRef(FROM(self, container)); }
 static uint32_t ContainerRelease(void *self) { return Release(FROM(self, container)); }
 
-
 static HRESULT FindConnectionPoint(void *self, const GUID *iid, void **out)
 {
     Player *p = FROM(self, container);
@@ -376,7 +375,7 @@ static HRESULT FindConnectionPoint(void *self, const GUID *iid, void **out)
         return CONNECT_E_NOCONNECTION;
     }
     *out = &p->point;
-    p->refs++;
+    AddRef(p);
     return S_OK;
 }
 
@@ -392,7 +391,7 @@ static HRESULT PointQueryInterface(void *self, const GUID *iid, void **out)
         return E_NOINTERFACE;
     }
     *out = self;
-    FROM(self, point)->refs++;
+    AddRef(FROM(self, point));
     return S_OK;
 }
 
