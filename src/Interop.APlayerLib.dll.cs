@@ -33,92 +33,92 @@ namespace APlayerLib
         /// </summary>
         public int m_dwCookie;
 
-        public void OnMessage(int dwErrorCode, int wParam, uint dwControlStatus, int lParam)
+        public void OnMessage(int nPlayerId, int nMessage, uint wParam, int lParam)
         {
             // Each helper carries one delegate, yet the component calls every method of the
             // interface on it. All other delegate fields are null, and this check drops those
             // calls. An exception thrown by a handler goes back to the component as a failure
             // HRESULT through COM interop.
             if (m_OnMessageDelegate != null)
-                m_OnMessageDelegate(dwErrorCode, wParam, dwControlStatus, lParam);
+                m_OnMessageDelegate(nPlayerId, nMessage, wParam, lParam);
         }
 
-        public void OnOpenSuccess(int wParam)
+        public void OnOpenSuccess(int nPlayerId)
         {
             if (m_OnOpenSuccessDelegate != null)
-                m_OnOpenSuccessDelegate(wParam);
+                m_OnOpenSuccessDelegate(nPlayerId);
         }
 
-        public void OnOpenFailed(int dwErrorCode, int wParam)
+        public void OnOpenFailed(int nPlayerId, int nReason)
         {
             if (m_OnOpenFailedDelegate != null)
-                m_OnOpenFailedDelegate(dwErrorCode, wParam);
+                m_OnOpenFailedDelegate(nPlayerId, nReason);
         }
 
-        public void OnBuffer(int nBufingSpeed, int nBufingPercent)
+        public void OnBuffer(int nPlayerId, int nPercent)
         {
             if (m_OnBufferDelegate != null)
-                m_OnBufferDelegate(nBufingSpeed, nBufingPercent);
+                m_OnBufferDelegate(nPlayerId, nPercent);
         }
 
-        public void OnPlaying(int wParam)
+        public void OnPlaying(int nPlayerId)
         {
             if (m_OnPlayingDelegate != null)
-                m_OnPlayingDelegate(wParam);
+                m_OnPlayingDelegate(nPlayerId);
         }
 
-        public void OnPlayComplete(int wParam)
+        public void OnPlayComplete(int nPlayerId)
         {
             if (m_OnPlayCompleteDelegate != null)
-                m_OnPlayCompleteDelegate(wParam);
+                m_OnPlayCompleteDelegate(nPlayerId);
         }
 
-        public void OnPlayFailed(int dwErrorCode, int wParam)
+        public void OnPlayFailed(int nPlayerId, int nReason)
         {
             if (m_OnPlayFailedDelegate != null)
-                m_OnPlayFailedDelegate(dwErrorCode, wParam);
+                m_OnPlayFailedDelegate(nPlayerId, nReason);
         }
 
-        public void OnNeedLicense(int wParam)
+        public void OnNeedLicense(int nPlayerId)
         {
             if (m_OnNeedLicenseDelegate != null)
-                m_OnNeedLicenseDelegate(wParam);
+                m_OnNeedLicenseDelegate(nPlayerId);
         }
 
-        public void OnDownloadCodecs(int wParam, string strVideoCodec, string strAudioCodec)
+        public void OnDownloadCodecs(int nPlayerId, string pCodecPath, string pDescription)
         {
             if (m_OnDownloadCodecsDelegate != null)
-                m_OnDownloadCodecsDelegate(wParam, strVideoCodec, strAudioCodec);
+                m_OnDownloadCodecsDelegate(nPlayerId, pCodecPath, pDescription);
         }
 
-        public void OnDvdEvent(int wParam, int lParam, string strEvent)
+        public void OnDvdEvent(int nPlayerId, int nEventCode, string pEventParameter)
         {
             if (m_OnDvdEventDelegate != null)
-                m_OnDvdEventDelegate(wParam, lParam, strEvent);
+                m_OnDvdEventDelegate(nPlayerId, nEventCode, pEventParameter);
         }
 
-        public void OnVideoSizeChanged(int wParam)
+        public void OnVideoSizeChanged(int nPlayerId)
         {
             if (m_OnVideoSizeChangedDelegate != null)
-                m_OnVideoSizeChangedDelegate(wParam);
+                m_OnVideoSizeChangedDelegate(nPlayerId);
         }
 
-        public void OnStateChanged(int wParam, int lPlayerState, int lOldPlayerState)
+        public void OnStateChanged(int nPlayerId, int nOldState, int nNewState)
         {
             if (m_OnStateChangedDelegate != null)
-                m_OnStateChangedDelegate(wParam, lPlayerState, lOldPlayerState);
+                m_OnStateChangedDelegate(nPlayerId, nOldState, nNewState);
         }
 
-        public void OnAskOpenChain(int wParam, int lPlayerState)
+        public void OnAskOpenChain(int nPlayerId, int nErrorCode)
         {
             if (m_OnAskOpenChainDelegate != null)
-                m_OnAskOpenChainDelegate(wParam, lPlayerState);
+                m_OnAskOpenChainDelegate(nPlayerId, nErrorCode);
         }
 
-        public void OnSeekCompleted(int wParam, int lParam)
+        public void OnSeekCompleted(int nPlayerId, int nPosition)
         {
             if (m_OnSeekCompletedDelegate != null)
-                m_OnSeekCompletedDelegate(wParam, lParam);
+                m_OnSeekCompletedDelegate(nPlayerId, nPosition);
         }
 
         /// <summary>
