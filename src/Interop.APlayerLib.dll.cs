@@ -6,7 +6,7 @@ namespace APlayerLib
     /// This is the sink object handed to Advise. ClassInterface None exposes only _IPlayerEvents to
     /// COM, so calls arrive through that interface's methods below.
     /// </summary>
-    [System.Runtime.InteropServices.TypeLibType(((System.Int16)(System.Runtime.InteropServices.TypeLibTypeFlags.FHidden)))]
+    [System.Runtime.InteropServices.TypeLibType(System.Runtime.InteropServices.TypeLibTypeFlags.FHidden)]
     [System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.None)]
     public sealed class _IPlayerEvents_SinkHelper : _IPlayerEvents
     {
@@ -167,7 +167,7 @@ namespace APlayerLib
             // interface whose IID is built above. If this throws, both fields keep their old
             // values, so the add fails and a later add tries Init again.
             m_ConnectionPointContainer.FindConnectionPoint(ref g_IID_IPlayerEvents, out tmp);
-            m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint) tmp;
+            m_ConnectionPoint = tmp;
             // The list is created only here, and fresh after each release, so it never holds
             // helpers from an earlier connection.
             m_aEventSinkHelpers = new System.Collections.ArrayList();
@@ -194,10 +194,10 @@ namespace APlayerLib
                 // calls every advised helper for every event, so three handlers on any events mean
                 // three calls per event. Advise runs before the helper joins the list, so if it
                 // throws, nothing is recorded and the finally still releases the lock.
-                m_ConnectionPoint.Advise((object)helper, out cookie);
+                m_ConnectionPoint.Advise(helper, out cookie);
                 helper.m_dwCookie = cookie;
                 helper.m_OnMessageDelegate = handling;
-                m_aEventSinkHelpers.Add((object)helper);
+                m_aEventSinkHelpers.Add(helper);
             }
             finally
             {
@@ -273,10 +273,10 @@ namespace APlayerLib
                     Init();
                 _IPlayerEvents_SinkHelper helper = new _IPlayerEvents_SinkHelper();
                 int cookie = 0;
-                m_ConnectionPoint.Advise((object)helper, out cookie);
+                m_ConnectionPoint.Advise(helper, out cookie);
                 helper.m_dwCookie = cookie;
                 helper.m_OnOpenSuccessDelegate = handling;
-                m_aEventSinkHelpers.Add((object)helper);
+                m_aEventSinkHelpers.Add(helper);
             }
             finally
             {
@@ -332,10 +332,10 @@ namespace APlayerLib
                     Init();
                 _IPlayerEvents_SinkHelper helper = new _IPlayerEvents_SinkHelper();
                 int cookie = 0;
-                m_ConnectionPoint.Advise((object)helper, out cookie);
+                m_ConnectionPoint.Advise(helper, out cookie);
                 helper.m_dwCookie = cookie;
                 helper.m_OnOpenFailedDelegate = handling;
-                m_aEventSinkHelpers.Add((object)helper);
+                m_aEventSinkHelpers.Add(helper);
             }
             finally
             {
@@ -390,10 +390,10 @@ namespace APlayerLib
                     Init();
                 _IPlayerEvents_SinkHelper helper = new _IPlayerEvents_SinkHelper();
                 int cookie = 0;
-                m_ConnectionPoint.Advise((object)helper, out cookie);
+                m_ConnectionPoint.Advise(helper, out cookie);
                 helper.m_dwCookie = cookie;
                 helper.m_OnBufferDelegate = handling;
-                m_aEventSinkHelpers.Add((object)helper);
+                m_aEventSinkHelpers.Add(helper);
             }
             finally
             {
@@ -448,10 +448,10 @@ namespace APlayerLib
                     Init();
                 _IPlayerEvents_SinkHelper helper = new _IPlayerEvents_SinkHelper();
                 int cookie = 0;
-                m_ConnectionPoint.Advise((object)helper, out cookie);
+                m_ConnectionPoint.Advise(helper, out cookie);
                 helper.m_dwCookie = cookie;
                 helper.m_OnPlayingDelegate = handling;
-                m_aEventSinkHelpers.Add((object)helper);
+                m_aEventSinkHelpers.Add(helper);
             }
             finally
             {
@@ -506,10 +506,10 @@ namespace APlayerLib
                     Init();
                 _IPlayerEvents_SinkHelper helper = new _IPlayerEvents_SinkHelper();
                 int cookie = 0;
-                m_ConnectionPoint.Advise((object)helper, out cookie);
+                m_ConnectionPoint.Advise(helper, out cookie);
                 helper.m_dwCookie = cookie;
                 helper.m_OnPlayCompleteDelegate = handling;
-                m_aEventSinkHelpers.Add((object)helper);
+                m_aEventSinkHelpers.Add(helper);
             }
             finally
             {
@@ -564,10 +564,10 @@ namespace APlayerLib
                     Init();
                 _IPlayerEvents_SinkHelper helper = new _IPlayerEvents_SinkHelper();
                 int cookie = 0;
-                m_ConnectionPoint.Advise((object)helper, out cookie);
+                m_ConnectionPoint.Advise(helper, out cookie);
                 helper.m_dwCookie = cookie;
                 helper.m_OnPlayFailedDelegate = handling;
-                m_aEventSinkHelpers.Add((object)helper);
+                m_aEventSinkHelpers.Add(helper);
             }
             finally
             {
@@ -622,10 +622,10 @@ namespace APlayerLib
                     Init();
                 _IPlayerEvents_SinkHelper helper = new _IPlayerEvents_SinkHelper();
                 int cookie = 0;
-                m_ConnectionPoint.Advise((object)helper, out cookie);
+                m_ConnectionPoint.Advise(helper, out cookie);
                 helper.m_dwCookie = cookie;
                 helper.m_OnNeedLicenseDelegate = handling;
-                m_aEventSinkHelpers.Add((object)helper);
+                m_aEventSinkHelpers.Add(helper);
             }
             finally
             {
@@ -680,10 +680,10 @@ namespace APlayerLib
                     Init();
                 _IPlayerEvents_SinkHelper helper = new _IPlayerEvents_SinkHelper();
                 int cookie = 0;
-                m_ConnectionPoint.Advise((object)helper, out cookie);
+                m_ConnectionPoint.Advise(helper, out cookie);
                 helper.m_dwCookie = cookie;
                 helper.m_OnDownloadCodecsDelegate = handling;
-                m_aEventSinkHelpers.Add((object)helper);
+                m_aEventSinkHelpers.Add(helper);
             }
             finally
             {
@@ -738,10 +738,10 @@ namespace APlayerLib
                     Init();
                 _IPlayerEvents_SinkHelper helper = new _IPlayerEvents_SinkHelper();
                 int cookie = 0;
-                m_ConnectionPoint.Advise((object)helper, out cookie);
+                m_ConnectionPoint.Advise(helper, out cookie);
                 helper.m_dwCookie = cookie;
                 helper.m_OnDvdEventDelegate = handling;
-                m_aEventSinkHelpers.Add((object)helper);
+                m_aEventSinkHelpers.Add(helper);
             }
             finally
             {
@@ -796,10 +796,10 @@ namespace APlayerLib
                     Init();
                 _IPlayerEvents_SinkHelper helper = new _IPlayerEvents_SinkHelper();
                 int cookie = 0;
-                m_ConnectionPoint.Advise((object)helper, out cookie);
+                m_ConnectionPoint.Advise(helper, out cookie);
                 helper.m_dwCookie = cookie;
                 helper.m_OnVideoSizeChangedDelegate = handling;
-                m_aEventSinkHelpers.Add((object)helper);
+                m_aEventSinkHelpers.Add(helper);
             }
             finally
             {
@@ -854,10 +854,10 @@ namespace APlayerLib
                     Init();
                 _IPlayerEvents_SinkHelper helper = new _IPlayerEvents_SinkHelper();
                 int cookie = 0;
-                m_ConnectionPoint.Advise((object)helper, out cookie);
+                m_ConnectionPoint.Advise(helper, out cookie);
                 helper.m_dwCookie = cookie;
                 helper.m_OnStateChangedDelegate = handling;
-                m_aEventSinkHelpers.Add((object)helper);
+                m_aEventSinkHelpers.Add(helper);
             }
             finally
             {
@@ -912,10 +912,10 @@ namespace APlayerLib
                     Init();
                 _IPlayerEvents_SinkHelper helper = new _IPlayerEvents_SinkHelper();
                 int cookie = 0;
-                m_ConnectionPoint.Advise((object)helper, out cookie);
+                m_ConnectionPoint.Advise(helper, out cookie);
                 helper.m_dwCookie = cookie;
                 helper.m_OnAskOpenChainDelegate = handling;
-                m_aEventSinkHelpers.Add((object)helper);
+                m_aEventSinkHelpers.Add(helper);
             }
             finally
             {
@@ -970,10 +970,10 @@ namespace APlayerLib
                     Init();
                 _IPlayerEvents_SinkHelper helper = new _IPlayerEvents_SinkHelper();
                 int cookie = 0;
-                m_ConnectionPoint.Advise((object)helper, out cookie);
+                m_ConnectionPoint.Advise(helper, out cookie);
                 helper.m_dwCookie = cookie;
                 helper.m_OnSeekCompletedDelegate = handling;
-                m_aEventSinkHelpers.Add((object)helper);
+                m_aEventSinkHelpers.Add(helper);
             }
             finally
             {
