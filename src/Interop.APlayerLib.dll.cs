@@ -162,9 +162,9 @@ namespace APlayerLib
         private void Init()
         {
             System.Runtime.InteropServices.ComTypes.IConnectionPoint tmp;
-            System.Guid g_IID_IPlayerEvents = new System.Guid(new byte[] {244, 234, 1, 139, 196, 137, 143, 65, 166, 211, 77, 142, 11, 211, 191, 79});
+            System.Guid g_IID_IPlayerEvents = typeof(_IPlayerEvents).GUID;
             // Asks the container from the constructor for the connection point of the event
-            // interface whose IID is built above. If this throws, both fields keep their old
+            // interface whose IID is read above. If this throws, both fields keep their old
             // values, so the add fails and a later add tries Init again.
             m_ConnectionPointContainer.FindConnectionPoint(ref g_IID_IPlayerEvents, out tmp);
             m_ConnectionPoint = tmp;
