@@ -4,7 +4,8 @@ namespace APlayerLib
 
     /// <summary>
     /// The other part of the provider: the events of _IPlayerEvents_Event, each passing its
-    /// handler to the add and remove methods of the first part, and the Finalize that Dispose runs.
+    /// handler to the add and remove methods in _IPlayerEvents_EventProvider.cs, and the Finalize
+    /// that Dispose runs.
     /// </summary>
     internal sealed partial class _IPlayerEvents_EventProvider
     {
