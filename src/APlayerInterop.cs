@@ -7,10 +7,9 @@ using System.Runtime.InteropServices;
 /// <summary>
 /// Declaration order here is the vtable order. With no InterfaceType attribute the interface is
 /// dual, so early-bound calls go by slot position, not by DispId. Inserting, removing or reordering
-/// a member shifts every later slot and calls the wrong native method. The flags 0x10c0 combine
-/// Dispatchable, NonExtensible and Dual.
+/// a member shifts every later slot and calls the wrong native method.
 /// </summary>
-[ComImport(), Guid("90E22B88-29FD-4AA5-B78A-AB0C56F9E1D3"), TypeLibType((short)0x10c0)]
+[ComImport(), Guid("90E22B88-29FD-4AA5-B78A-AB0C56F9E1D3"), TypeLibType(TypeLibTypeFlags.FDispatchable | TypeLibTypeFlags.FNonExtensible | TypeLibTypeFlags.FDual)]
 public interface IPlayer
 {
     /// <summary>
@@ -146,7 +145,7 @@ public interface IPlayer
 /// is therefore declared again first, in the same order and with the same DispIds, so the slots of
 /// the new members follow them. If this list drifts from IPlayer, the two vtables stop lining up.
 /// </summary>
-[ComImport(), Guid("90E22B88-29FD-4AA5-B78A-AB0C56F9E2D3"), TypeLibType((short)0x10c0)]
+[ComImport(), Guid("90E22B88-29FD-4AA5-B78A-AB0C56F9E2D3"), TypeLibType(TypeLibTypeFlags.FDispatchable | TypeLibTypeFlags.FNonExtensible | TypeLibTypeFlags.FDual)]
 public interface IPlayer2 : IPlayer
 {
     [return: MarshalAs(UnmanagedType.BStr)]
